@@ -78,6 +78,7 @@ namespace WpfApplication1.Views.Gauges
     {
       if (Owner == null)
         return;
+      ((XamRadialGauge)Owner).Scales.Clear();
     }
     private void UpdateFromCollection(IEnumerable collection)
     {
