@@ -78,7 +78,7 @@ namespace WpfApplication1.Views.Gauges
     {
       if (Owner == null)
         return;
-      ((XamRadialGauge)Owner).Scales.Clear();
+      (Owner as XamRadialGauge)?.Scales.Clear();
     }
     private void UpdateFromCollection(IEnumerable collection)
     {
@@ -103,7 +103,8 @@ namespace WpfApplication1.Views.Gauges
     
     private void AddItem(object item)
     {
-      AddGaugeElements((XamRadialGauge)Owner);
+      if (Owner is XamRadialGauge)
+        AddGaugeElements((XamRadialGauge)Owner);
     }
     private void RegCollection(IEnumerable collection)
     {
