@@ -103,8 +103,8 @@ namespace WpfApplication1.Views.Gauges
     
     private void AddItem(object item)
     {
-      if (Owner is XamRadialGauge)
-        AddGaugeElements((XamRadialGauge)Owner);
+      if (Owner is XamRadialGauge gauge)
+        AddGaugeElements(gauge);
     }
     private void RegCollection(IEnumerable collection)
     {
