@@ -38,7 +38,7 @@ namespace WpfApplication1.Views.Gauges
     };
     public static DependencyProperty ContextBridgeProperty =
         DependencyProperty.RegisterAttached("ContextBridge", typeof(object), typeof(ScaleBinder),
-        new PropertyMetadata((object)null, OnContextBridgeChanged));
+        new PropertyMetadata(null, OnContextBridgeChanged));
     private static PropertyChangedCallback OnBindingInfoChanged = (o, e) =>
     {
       if (GaugeTypes.Contains(o.GetType()))
@@ -58,6 +58,6 @@ namespace WpfApplication1.Views.Gauges
     };
     
     public static DependencyProperty BindingInfoProperty = DependencyProperty.RegisterAttached("BindingInfo", typeof(ScaleBindingInfo), typeof(ScaleBinder),
-      new PropertyMetadata((object)null, OnBindingInfoChanged));
+      new PropertyMetadata(null, OnBindingInfoChanged));
   }
 }

@@ -25,14 +25,14 @@ namespace WpfApplication1.Views.Gauges
     }
     public static DependencyProperty OwnerProperty =
       DependencyProperty.Register("Owner", typeof(Control), typeof(ScaleBindingInfo),
-      new PropertyMetadata((object)null, OnOwnerPropertyChanged));
+      new PropertyMetadata(null, OnOwnerPropertyChanged));
 
     #region ItemsSource
 
     private static PropertyChangedCallback OnItemsSourcePropertyChanged = (o, e) => { (o as ScaleBindingInfo).OnItemsSourceChanged(e); };
     public static DependencyProperty ItemsSourceProperty =
         DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ScaleBindingInfo),
-        new PropertyMetadata((object)null, OnItemsSourcePropertyChanged));
+        new PropertyMetadata(null, OnItemsSourcePropertyChanged));
     public IEnumerable ItemsSource
     {
       get { return (IEnumerable)GetValue(ItemsSourceProperty); }
@@ -65,7 +65,7 @@ namespace WpfApplication1.Views.Gauges
     private static PropertyChangedCallback OnOuterContextPropertyChanged = (o, e) => { };
     public static DependencyProperty OuterContextProperty =
       DependencyProperty.Register("OuterContext", typeof(object), typeof(ScaleBindingInfo),
-      new PropertyMetadata((object)null, OnOuterContextPropertyChanged));
+      new PropertyMetadata(null, OnOuterContextPropertyChanged));
 
     private void OnOwnerChanged(DependencyPropertyChangedEventArgs e)
     {
@@ -148,7 +148,7 @@ namespace WpfApplication1.Views.Gauges
     };
     public static DependencyProperty ItemProperty =
         DependencyProperty.Register("Item", typeof(object), typeof(ScaleDataContext),
-        new PropertyMetadata((object)null, OnItemChanged));
+        new PropertyMetadata(null, OnItemChanged));
 
     public object OuterContext
     {
@@ -166,7 +166,7 @@ namespace WpfApplication1.Views.Gauges
     };
     public static DependencyProperty OuterContextProperty =
         DependencyProperty.Register("OuterContext", typeof(object), typeof(ScaleDataContext),
-        new PropertyMetadata((object)null, OnOuterContextChanged));
+        new PropertyMetadata(null, OnOuterContextChanged));
 
     public Control Owner
     {
@@ -184,6 +184,6 @@ namespace WpfApplication1.Views.Gauges
     };
     public static DependencyProperty OwnerProperty =
         DependencyProperty.Register("Owner", typeof(object), typeof(ScaleDataContext),
-        new PropertyMetadata((object)null, OnOwnerChanged));
+        new PropertyMetadata(null, OnOwnerChanged));
   }
 }
